@@ -1,0 +1,58 @@
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using Mobile.CurrencyConverter.Aspects.Validation;
+
+[ParameterValidation]
+public sealed class CultureHelper
+{
+    private static CultureInfo culture;
+
+    private CultureHelper()
+    {
+        culture = new CultureInfo("en-US");
+    }
+
+    /// <summary>
+    /// The file names come from AppStrings resources, so they are read with its resource culture.
+    /// </summary>
+    public static string GetDataFilePath()
+    {
+        return Path.Combine(GetBaseDirectory(), AppStrings.GetDataFileName());
+    }
+
+    public static string GetSettingsFilePath()
+    {
+        return Path.Combine(GetBaseDirectory(), AppStrings.GetSettingsFileName());
+    }
+
+    public static string GetAssemblyCodeBase()
+    {
+        string result = null;
+        Assembly executingAssembly = Assembly.GetExecutingAssembly();
+        AssemblyName name = executingAssembly.GetName();
+        result = name.CodeBase;
+        return result;
+    }
+
+    /// <summary>
+    /// Uses the executing assembly's CodeBase, so the data and settings files resolve beside the
+    /// program rather than against a working directory.
+    /// </summary>
+    public static string GetBaseDirectory()
+    {
+        string result = null;
+        result = Path.GetDirectoryName(GetAssemblyCodeBase());
+        return result;
+    }
+
+    public static CultureInfo GetCulture()
+    {
+        return culture;
+    }
+
+    public static void SetCulture(CultureInfo value)
+    {
+        culture = value;
+    }
+}

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using System.IO;
+using Mobile.CurrencyConverter.Aspects.Validation;
+
+[ParameterValidation]
+public sealed class CurrencyRepository
+{
+  private CurrencyRepository()
+  {
+  }
+
+  public static IList<Currency2> LoadRates()
+  {
+    IList<Currency2> list = (IList<Currency2>) null;
+
+    // Checks the data file up front so that a missing file fails with FileNotFoundException before
+    // RecordReader runs.
+    if (!File.Exists(CultureHelper.GetDataFilePath()))
+      throw new FileNotFoundException("currencies.xml");
+
+    list = RecordReader.LoadRecords(CultureHelper.GetDataFilePath());
+
+    return list;
+  }
+}

@@ -1,0 +1,27 @@
+using System.IO;
+using Mobile.CurrencyConverter.Aspects.Validation;
+
+[ParameterValidation]
+public sealed class SettingsStore
+{
+    private SettingsStore() { }
+
+    public static AppSettings Load()
+    {
+        AppSettings result;
+
+        // A missing settings file is not an error: Load then returns a new AppSettings with its
+        // defaults.
+        if (File.Exists(CultureHelper.GetSettingsFilePath()))
+            result = ConverterAspects.az(CultureHelper.GetSettingsFilePath());
+        else
+            result = new AppSettings();
+
+        return result;
+    }
+
+    public static void Save(AppSettings settings)
+    {
+        ConverterAspects.az(CultureHelper.GetSettingsFilePath(), settings);
+    }
+}
