@@ -1,3 +1,4 @@
+using System.Globalization;
 using Mobile.CurrencyConverter.Aspects.Validation;
 
 [ParameterValidation]
@@ -9,5 +10,14 @@ public sealed class AmountParser
     /// </summary>
     private AmountParser()
     {
+    }
+
+    /// <summary>
+    /// Reads an amount written in the invariant culture, such as "100" or "12.5". Empty or
+    /// non-numeric text gives false.
+    /// </summary>
+    public static bool TryParse(string text, out double amount)
+    {
+        return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out amount);
     }
 }

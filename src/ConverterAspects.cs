@@ -1,3 +1,6 @@
+using System.IO;
+using System.Runtime.Serialization;
+
 public sealed class ConverterAspects
 {
     /// <summary>
@@ -5,5 +8,27 @@ public sealed class ConverterAspects
     /// </summary>
     private ConverterAspects()
     {
+    }
+
+    /// <summary>
+    /// Reads the settings from the XML settings file.
+    /// </summary>
+    public static AppSettings az(string path)
+    {
+        using (FileStream stream = File.OpenRead(path))
+        {
+            return (AppSettings)new DataContractSerializer(typeof(AppSettings)).ReadObject(stream);
+        }
+    }
+
+    /// <summary>
+    /// Writes the settings to the XML settings file, replacing it.
+    /// </summary>
+    public static void az(string path, AppSettings settings)
+    {
+        using (FileStream stream = File.Create(path))
+        {
+            new DataContractSerializer(typeof(AppSettings)).WriteObject(stream, settings);
+        }
     }
 }

@@ -42,16 +42,16 @@ public sealed class CultureHelper
     public static string GetBaseDirectory()
     {
         string result = null;
-        result = Path.GetDirectoryName(GetAssemblyCodeBase());
+        result = Path.GetDirectoryName(new System.Uri(GetAssemblyCodeBase()).LocalPath);
         return result;
     }
 
-    public static CultureInfo GetCulture()
+    public static CultureInfo GetCultureInfo()
     {
         return culture;
     }
 
-    public static void SetCulture(CultureInfo value)
+    public static void SetCultureInfo(CultureInfo value)
     {
         culture = value;
     }

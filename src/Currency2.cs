@@ -28,6 +28,22 @@ public sealed class Currency2
     }
 
     /// <summary>
+    /// The currency code, which the lists sort by.
+    /// </summary>
+    public string Code
+    {
+        get { return this.First(); }
+    }
+
+    /// <summary>
+    /// The currency code, which the lists hold as the item's value.
+    /// </summary>
+    public string HashCode
+    {
+        get { return this.First(); }
+    }
+
+    /// <summary>
     /// Formats as "first - second" with the invariant culture, so the text does not change with the
     /// device culture.
     /// </summary>

@@ -270,6 +270,9 @@ public sealed class CurrencyConverterForm : AppFormBase
 
         #region Form1 Settings
 
+        // InitializeComponent applied the title with the default culture too.
+        this._resources.ApplyResources(this, "$this", CultureHelper.GetCultureInfo());
+
         // Positions above are given at 96 DPI, and DPI scaling adapts them to the device screen.
         this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
         this.AutoScaleMode = AutoScaleMode.Dpi;
@@ -317,7 +320,7 @@ public sealed class CurrencyConverterForm : AppFormBase
         {
             SenseMessageBox.Show(
                 this._resources.GetString("txtConvertAmountIsNotNumber", CultureHelper.GetCultureInfo()),
-                AppStrings.Title,
+                AppStrings.GetTitleText(),
                 SenseMessageBoxButtons.OK);
 
             return;
@@ -343,7 +346,7 @@ public sealed class CurrencyConverterForm : AppFormBase
         {
             SenseMessageBox.Show(
                 this._resources.GetString("txtConvertFromSelectCurrency", CultureHelper.GetCultureInfo()),
-                AppStrings.Title,
+                AppStrings.GetTitleText(),
                 SenseMessageBoxButtons.OK);
 
             return;
@@ -395,7 +398,7 @@ public sealed class CurrencyConverterForm : AppFormBase
                 // On failure the old cache entry, if any, stays in place, and nothing is saved.
                 SenseMessageBox.Show(
                     ex.Message,
-                    AppStrings.Title,
+                    AppStrings.GetTitleText(),
                     SenseMessageBoxButtons.OK);
 
                 return;
@@ -556,7 +559,7 @@ public sealed class CurrencyConverterForm : AppFormBase
     private void MniAbout_Click(object @sender, EventArgs e)
     {
         // `using` disposes the dialog after ShowDialog returns.
-        using (var about = new SplashForm())
+        using (var about = new ImageForm())
         {
             about.Owner = this;
             about.ShowDialog();
@@ -583,9 +586,9 @@ public sealed class CurrencyConverterForm : AppFormBase
             settings.Owner = this;
             settings.ShowDialog();
 
-            // Values are read back after the dialog closes, whatever the dialog result. The new
-            // culture takes effect only when this form is constructed again.
-            this._settings.From = settings.SelectedFrom;
+            // The lifetime and culture are read back after the dialog closes, whatever the dialog
+            // result. The new culture takes effect only when this form is constructed again.
+            this._settings.CacheLiveTime = settings.GetInterval();
             this._settings.CultureInfo = settings.GetCulture();
         }
 

@@ -9,7 +9,7 @@ public sealed class CurrencyRepository
   {
   }
 
-  public static IList<Currency2> LoadRates()
+  public static IList<Currency2> List()
   {
     IList<Currency2> list = (IList<Currency2>) null;
 

@@ -6,7 +6,7 @@ public sealed class SettingsStore
 {
     private SettingsStore() { }
 
-    public static AppSettings Load()
+    public static AppSettings GetSettings()
     {
         AppSettings result;
 
@@ -20,7 +20,7 @@ public sealed class SettingsStore
         return result;
     }
 
-    public static void Save(AppSettings settings)
+    public static void SetSettings(AppSettings settings)
     {
         ConverterAspects.az(CultureHelper.GetSettingsFilePath(), settings);
     }

@@ -21,7 +21,15 @@ namespace Mobile.CurrencyConverter.CurrencyConvertorWS
             this.Url = "http://www.webservicex.net/CurrencyConvertor.asmx";
         }
 
-
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.webserviceX.NET/ConversionRate", RequestNamespace = "http://www.webserviceX.NET/", ResponseNamespace = "http://www.webserviceX.NET/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public double ConversionRate(Currency FromCurrency, Currency ToCurrency)
+        {
+            object[] results = this.Invoke("ConversionRate", new object[] {
+                        FromCurrency,
+                        ToCurrency});
+            return ((double)(results[0]));
+        }
 
         /// <remarks/>
         public System.IAsyncResult BeginConversionRate(Currency FromCurrency, Currency ToCurrency, System.AsyncCallback callback, object asyncState)
@@ -32,6 +40,13 @@ namespace Mobile.CurrencyConverter.CurrencyConvertorWS
             return this.BeginInvoke("ConversionRate", new object[] {
                         FromCurrency,
                         ToCurrency}, callback, asyncState);
+        }
+
+        /// <remarks/>
+        public double EndConversionRate(System.IAsyncResult asyncResult)
+        {
+            object[] results = this.EndInvoke(asyncResult);
+            return ((double)(results[0]));
         }
 
     }

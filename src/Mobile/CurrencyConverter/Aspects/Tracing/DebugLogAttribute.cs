@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.Reflection;
 using System.Globalization;
 using NLog;
-using PostSharp.Aspects.Configuration;
 using PostSharp.Aspects.Dependencies;
 
 namespace Mobile.CurrencyConverter.Aspects.Tracing
