@@ -6,7 +6,7 @@ using Mobile.CurrencyConverter.Aspects.Validation;
 [ParameterValidation]
 public sealed class CultureHelper
 {
-    private static CultureInfo culture;
+    private static CultureInfo culture = new CultureInfo("en-US");
 
     private CultureHelper()
     {

@@ -29,11 +29,11 @@ public sealed class SwapButton : SenseButtonControl
 		
 		int calX,calY;			
 		Rectangle rimg;
-		Rectangle r = pe.ClipRectangle;			
-		// Centres within the clip rectangle: width 101 and image 40 give (101-40)/2 = 30, and an
-		// image wider than the clip gives a negative offset.
+		Rectangle r = this.ClientRectangle;			
+		// Centres within the control: width 101 and image 40 give (101-40)/2 = 30, and an
+		// image wider than the control gives a negative offset.
 		calX = (r.Width - imageWidth) / 2;
-		calY = (pe.ClipRectangle.Height - imageHeight) / 2;
+		calY = (r.Height - imageHeight) / 2;
 		rimg = new Rectangle(calX,calY,imageWidth,imageHeight);
 		imageGo.Draw(pe.Graphics,rimg);						
 	}

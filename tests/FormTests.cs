@@ -139,6 +139,7 @@ public sealed class FormTests : IDisposable
         Assert.Equal("en-US", shownCulture);
         AppSettings saved = SettingsStore.GetSettings();
         Assert.Equal(1, saved.CacheLiveTime);
+        Assert.Equal("USD", saved.From);
         Assert.Equal("ru-RU", saved.CultureInfo);
         this.ConvertClick();
         Assert.Equal("100 USD = 92.59 EUR", this.Control("_result").Text);
