@@ -94,7 +94,7 @@ public sealed class CurrencyConverterForm : AppFormBase
     /// <summary>
     /// Меню работы с курсами
     /// </summary>
-    private MenuItem _mniSettings;
+    private MenuItem _mniRates;
 
     /// <summary>
     /// Файл
@@ -104,27 +104,27 @@ public sealed class CurrencyConverterForm : AppFormBase
     /// <summary>
     /// Настройки
     /// </summary>
-    private MenuItem _mniCurrencyManager;
+    private MenuItem _mniSettings;
 
     /// <summary>
     /// Выход
     /// </summary>
-    private MenuItem _mniHistory;
+    private MenuItem _mniExit;
 
     /// <summary>
     /// Обновить курсы
     /// </summary>
-    private MenuItem _mngExit;
+    private MenuItem _mniRefresh;
 
     /// <summary>
     /// О программе
     /// </summary>
-    private MenuItem _mniClear;
+    private MenuItem _mniAbout;
 
     /// <summary>
     /// Очистить кеш курсов
     /// </summary>
-    private MenuItem _mniAbout;
+    private MenuItem _mniClear;
 
     /// <summary>
     /// Конструктор
@@ -252,19 +252,19 @@ public sealed class CurrencyConverterForm : AppFormBase
 
         // These calls reapply the menu texts in the chosen culture. InitializeComponent applied
         // them with the default culture.
-        this._resources.ApplyResources(this._mniSettings, "_mniSettings", CultureHelper.GetCultureInfo());
-        this._resources.ApplyResources(this._mniAbout, "_mniAbout", CultureHelper.GetCultureInfo());
-        this._resources.ApplyResources(this._mngExit, "_mngExit", CultureHelper.GetCultureInfo());
+        this._resources.ApplyResources(this._mniRates, "_mniRates", CultureHelper.GetCultureInfo());
+        this._resources.ApplyResources(this._mniClear, "_mniClear", CultureHelper.GetCultureInfo());
+        this._resources.ApplyResources(this._mniRefresh, "_mniRefresh", CultureHelper.GetCultureInfo());
         this._resources.ApplyResources(this._mniFile, "_mniFile", CultureHelper.GetCultureInfo());
 
-        // _mniCurrencyManager
-        this._resources.ApplyResources(this._mniCurrencyManager, "_mniCurrencyManager", CultureHelper.GetCultureInfo());
+        // _mniSettings
+        this._resources.ApplyResources(this._mniSettings, "_mniSettings", CultureHelper.GetCultureInfo());
 
-        // _mngClear
-        this._resources.ApplyResources(this._mniClear, "_mniClear", CultureHelper.GetCultureInfo());
+        // _mniAbout
+        this._resources.ApplyResources(this._mniAbout, "_mniAbout", CultureHelper.GetCultureInfo());
 
-        // _mniHistory
-        this._resources.ApplyResources(this._mniHistory, "_mniHistory", CultureHelper.GetCultureInfo());
+        // _mniExit
+        this._resources.ApplyResources(this._mniExit, "_mniExit", CultureHelper.GetCultureInfo());
 
         #endregion
 
@@ -556,7 +556,7 @@ public sealed class CurrencyConverterForm : AppFormBase
     /// Пустые аргументы конвертации
     /// </param>
     [UIProcess]
-    private void MniAbout_Click(object @sender, EventArgs e)
+    private void mniAbout_Click(object @sender, EventArgs e)
     {
         // `using` disposes the dialog after ShowDialog returns.
         using (var about = new ImageForm())
@@ -607,7 +607,7 @@ public sealed class CurrencyConverterForm : AppFormBase
     /// Пустые аргументы конвертации
     /// </param>
     [UIProcess]
-    private void mngExit_Click(object @sender, EventArgs e)
+    private void mniExit_Click(object @sender, EventArgs e)
     {
         // Saved before exit, so in-memory changes such as cache entries are not lost.
         SettingsStore.SetSettings(this._settings);
@@ -648,57 +648,57 @@ public sealed class CurrencyConverterForm : AppFormBase
     {
         var resources = new ComponentResourceManager(typeof(CurrencyConverterForm));
         this._mainMenu = new MainMenu();
+        this._mniRates = new MenuItem();
+        this._mniClear = new MenuItem();
+        this._mniRefresh = new MenuItem();
+        this._mniFile = new MenuItem();
         this._mniSettings = new MenuItem();
         this._mniAbout = new MenuItem();
-        this._mngExit = new MenuItem();
-        this._mniFile = new MenuItem();
-        this._mniCurrencyManager = new MenuItem();
-        this._mniClear = new MenuItem();
-        this._mniHistory = new MenuItem();
+        this._mniExit = new MenuItem();
         this.SuspendLayout();
         // 
         // mainMenu
         // 
-        this._mainMenu.MenuItems.Add(this._mniSettings);
+        this._mainMenu.MenuItems.Add(this._mniRates);
         this._mainMenu.MenuItems.Add(this._mniFile);
+        // 
+        // mniRates
+        // 
+        this._mniRates.MenuItems.Add(this._mniRefresh);
+        this._mniRates.MenuItems.Add(this._mniClear);
+        resources.ApplyResources(this._mniRates, "_mniRates");
+        // 
+        // mniClear
+        // 
+        resources.ApplyResources(this._mniClear, "_mniClear");
+        this._mniClear.Click += new System.EventHandler(this.mniClear_Click);
+        // 
+        // mniRefresh
+        // 
+        resources.ApplyResources(this._mniRefresh, "_mniRefresh");
+        this._mniRefresh.Click += new System.EventHandler(this.mniRefresh_Click);
+        // 
+        // mniFile
+        // 
+        this._mniFile.MenuItems.Add(this._mniSettings);
+        this._mniFile.MenuItems.Add(this._mniAbout);
+        this._mniFile.MenuItems.Add(this._mniExit);
+        resources.ApplyResources(this._mniFile, "_mniFile");
         // 
         // mniSettings
         // 
-        this._mniSettings.MenuItems.Add(this._mngExit);
-        this._mniSettings.MenuItems.Add(this._mniAbout);
         resources.ApplyResources(this._mniSettings, "_mniSettings");
+        this._mniSettings.Click += new System.EventHandler(this.mniSettings_Click);
         // 
         // mniAbout
         // 
         resources.ApplyResources(this._mniAbout, "_mniAbout");
-        this._mniAbout.Click += new System.EventHandler(this.mniClear_Click);
+        this._mniAbout.Click += new System.EventHandler(this.mniAbout_Click);
         // 
-        // mngExit
+        // mniExit
         // 
-        resources.ApplyResources(this._mngExit, "_mngExit");
-        this._mngExit.Click += new System.EventHandler(this.mniRefresh_Click);
-        // 
-        // mniFile
-        // 
-        this._mniFile.MenuItems.Add(this._mniCurrencyManager);
-        this._mniFile.MenuItems.Add(this._mniClear);
-        this._mniFile.MenuItems.Add(this._mniHistory);
-        resources.ApplyResources(this._mniFile, "_mniFile");
-        // 
-        // mniCurrencyManager
-        // 
-        resources.ApplyResources(this._mniCurrencyManager, "_mniCurrencyManager");
-        this._mniCurrencyManager.Click += new System.EventHandler(this.mniSettings_Click);
-        // 
-        // mngClear
-        // 
-        resources.ApplyResources(this._mniClear, "_mniClear");
-        this._mniClear.Click += new System.EventHandler(this.MniAbout_Click);
-        // 
-        // mniHistory
-        // 
-        resources.ApplyResources(this._mniHistory, "_mniHistory");
-        this._mniHistory.Click += new System.EventHandler(this.mngExit_Click);
+        resources.ApplyResources(this._mniExit, "_mniExit");
+        this._mniExit.Click += new System.EventHandler(this.mniExit_Click);
         // 
         // Form1
         // 
