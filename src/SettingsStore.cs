@@ -10,10 +10,10 @@ public sealed class SettingsStore
     {
         AppSettings result;
 
-        // A missing settings file is not an error: Load then returns a new AppSettings with its
+        // A missing settings file is not an error: GetSettings then returns a new AppSettings with its
         // defaults.
         if (File.Exists(CultureHelper.GetSettingsFilePath()))
-            result = ConverterAspects.az(CultureHelper.GetSettingsFilePath());
+            result = SettingsSerializer.Deserialize(CultureHelper.GetSettingsFilePath());
         else
             result = new AppSettings();
 
@@ -22,6 +22,6 @@ public sealed class SettingsStore
 
     public static void SetSettings(AppSettings settings)
     {
-        ConverterAspects.az(CultureHelper.GetSettingsFilePath(), settings);
+        SettingsSerializer.Serialize(CultureHelper.GetSettingsFilePath(), settings);
     }
 }

@@ -1,19 +1,19 @@
 using System.IO;
 using System.Runtime.Serialization;
 
-public sealed class ConverterAspects
+public sealed class SettingsSerializer
 {
     /// <summary>
     /// The private constructor keeps other classes from creating instances.
     /// </summary>
-    private ConverterAspects()
+    private SettingsSerializer()
     {
     }
 
     /// <summary>
     /// Reads the settings from the XML settings file.
     /// </summary>
-    public static AppSettings az(string path)
+    public static AppSettings Deserialize(string path)
     {
         using (FileStream stream = File.OpenRead(path))
         {
@@ -24,7 +24,7 @@ public sealed class ConverterAspects
     /// <summary>
     /// Writes the settings to the XML settings file, replacing it.
     /// </summary>
-    public static void az(string path, AppSettings settings)
+    public static void Serialize(string path, AppSettings settings)
     {
         using (FileStream stream = File.Create(path))
         {
