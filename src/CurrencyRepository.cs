@@ -9,9 +9,9 @@ public sealed class CurrencyRepository
   {
   }
 
-  public static IList<Currency2> List()
+  public static IList<CurrencyRecord> List()
   {
-    IList<Currency2> list = (IList<Currency2>) null;
+    IList<CurrencyRecord> list = (IList<CurrencyRecord>) null;
 
     // Checks the data file up front so that a missing file fails with FileNotFoundException before
     // RecordReader runs.

@@ -13,16 +13,16 @@ public sealed class RecordReader
     /// Reads the data file's currency elements, each with a code and a name attribute, in file
     /// order.
     /// </summary>
-    public static IList<Currency2> LoadRecords(string path)
+    public static IList<CurrencyRecord> LoadRecords(string path)
     {
         XmlDocument document = new XmlDocument();
         document.Load(path);
-        IList<Currency2> list = new List<Currency2>();
+        IList<CurrencyRecord> list = new List<CurrencyRecord>();
         foreach (XmlElement element in document.GetElementsByTagName("currency"))
         {
-            Currency2 currency = new Currency2();
-            currency.First(element.GetAttribute("code"));
-            currency.Second(element.GetAttribute("name"));
+            CurrencyRecord currency = new CurrencyRecord();
+            currency.SetCode(element.GetAttribute("code"));
+            currency.SetName(element.GetAttribute("name"));
             list.Add(currency);
         }
         return list;
