@@ -28,11 +28,7 @@ public sealed class CultureHelper
 
     public static string GetAssemblyCodeBase()
     {
-        string result = null;
-        Assembly executingAssembly = Assembly.GetExecutingAssembly();
-        AssemblyName name = executingAssembly.GetName();
-        result = name.CodeBase;
-        return result;
+        return Assembly.GetExecutingAssembly().GetName().CodeBase;
     }
 
     /// <summary>
@@ -41,9 +37,7 @@ public sealed class CultureHelper
     /// </summary>
     public static string GetBaseDirectory()
     {
-        string result = null;
-        result = Path.GetDirectoryName(new System.Uri(GetAssemblyCodeBase()).LocalPath);
-        return result;
+        return Path.GetDirectoryName(new System.Uri(GetAssemblyCodeBase()).LocalPath);
     }
 
     public static CultureInfo GetCultureInfo()

@@ -11,15 +11,11 @@ public sealed class CurrencyRepository
 
   public static IList<CurrencyRecord> List()
   {
-    IList<CurrencyRecord> list = (IList<CurrencyRecord>) null;
-
     // Checks the data file up front so that a missing file fails with FileNotFoundException before
     // RecordReader runs.
     if (!File.Exists(CultureHelper.GetDataFilePath()))
       throw new FileNotFoundException("currencies.xml");
 
-    list = RecordReader.LoadRecords(CultureHelper.GetDataFilePath());
-
-    return list;
+    return RecordReader.LoadRecords(CultureHelper.GetDataFilePath());
   }
 }
