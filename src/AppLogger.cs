@@ -5,7 +5,7 @@ using NLog;
 
 internal static class AppLogger
 {
-    public static readonly Logger log = LogManager.GetLogger(AppStrings.GetDefaultText());
+    public static readonly Logger log = LogManager.GetLogger(AppStrings.GetLoggerName());
 
     [MTAThread]
     private static void Main()

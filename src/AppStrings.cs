@@ -58,7 +58,7 @@ internal sealed class AppStrings
         return GetResourceManager().GetString(StringResources.LookupString(1766454083), resourceCulture);
     }
 
-    internal static string GetDefaultText()
+    internal static string GetLoggerName()
     {
         return GetResourceManager().GetString(StringResources.LookupString(1766454102), resourceCulture);
     }
