@@ -359,8 +359,8 @@ public sealed class CurrencyConverterForm : AppFormBase
          * курс в кеше еще свежий, то берем его из кеша
          */
         var key = ExchangeRateService.GetHashCode(from, to);
-        ExchangeRate currency = null;
-        // The key is computed the same way as currency.HashCode. This is what lets a downloaded
+        ExchangeRate rate = null;
+        // The key is computed the same way as rate.HashCode. This is what lets a downloaded
         // rate be found here on the next call.
         if (isCached && this._settings.Cache.ContainsKey(key))
         {
@@ -371,27 +371,27 @@ public sealed class CurrencyConverterForm : AppFormBase
             // stale at 11:06. With 0, only an entry asked at or after this moment qualifies, so in
             // practice it is downloaded again.
             if (asked >= DateTime.Now.AddMinutes(-this._settings.CacheLiveTime))
-                currency = this._settings.Cache[key];
+                rate = this._settings.Cache[key];
         }
 
         // This is null when isCached is false, when there is no entry for the key, or when the
         // entry is stale.
-        if (currency == null)
+        if (rate == null)
         {
             // Only InvalidOperationException is caught and shown. Any other exception leaves this
             // method.
             try
             {
                 // Скачиваем.
-                currency = ExchangeRateService.Convert(from, to);
+                rate = ExchangeRateService.Convert(from, to);
 
                 /*
                  * Добавляем курс в кеш или обновляем существующий.
                  */
-                if (!this._settings.Cache.ContainsKey(currency.HashCode))
-                    this._settings.Cache.Add(currency.HashCode, currency);
+                if (!this._settings.Cache.ContainsKey(rate.HashCode))
+                    this._settings.Cache.Add(rate.HashCode, rate);
                 else
-                    this._settings.Cache[currency.HashCode] = currency;
+                    this._settings.Cache[rate.HashCode] = rate;
             }
             catch (InvalidOperationException ex)
             {
@@ -411,7 +411,7 @@ public sealed class CurrencyConverterForm : AppFormBase
             CultureInfo.InvariantCulture,
             "{0} (#ECB {1})",
             this._resources.GetString("txtResultRateDateAreDowloaded", CultureHelper.GetCultureInfo()),
-            currency.Converted);
+            rate.Converted);
 
         this._resultLabel.Visible = true;
         // Example: amount 100 with Converted 0.9 shows "100 {from} = 90 {to}". The numbers are
@@ -421,7 +421,7 @@ public sealed class CurrencyConverterForm : AppFormBase
             "{0} {1} = {2} {3}",
             amount,
             from,
-            amount * currency.Converted,
+            amount * rate.Converted,
             to);
         this._result.Visible = true;
         // The pair is remembered only after a successful conversion. An invalid amount or a failed
