@@ -10,8 +10,8 @@ public sealed class SettingsStore
     {
         AppSettings result;
 
-        // A missing settings file is not an error: GetSettings then returns a new AppSettings with its
-        // defaults.
+        // A missing settings file is not an error: GetSettings then returns a new AppSettings with
+        // its defaults.
         if (File.Exists(CultureHelper.GetSettingsFilePath()))
             result = SettingsSerializer.Deserialize(CultureHelper.GetSettingsFilePath());
         else
